@@ -43,8 +43,8 @@ public class ZoomCamera : MonoBehaviour
             {
                 currentZoom = targetZoom;
             }
-            // origin needs a Camera component; this is its own position in viewport space.
-            ViewportPosition = origin.GetComponent<Camera>().WorldToViewportPoint(origin.position);
+            // origin's place in this camera's viewport.
+            ViewportPosition = GetComponent<Camera>().WorldToViewportPoint(origin.position);
             centered = origin.position - thisTransform.position;
             // Together these keep the distance to origin at currentZoom: from 10 away with zoom 6,
             // offset is -0.4 * centered, so the camera moves 4 units closer.
