@@ -200,7 +200,7 @@ public class game : MonoBehaviour
                 }
                 else
                 {
-                    GUI.Box(new Rect(x2, y2, 100, 40), "Time\n" + min + " : " + sec, timestyle);
+                    GUI.Box(new Rect(x1, y1, 100, 40), "Time\n" + min + " : " + sec, timestyle);
                 }
             }
         }
@@ -225,9 +225,10 @@ public class game : MonoBehaviour
         }
         else
         {
+            // While the game runs, the button shows the pause icon.
             if (nextLevel == false)
             {
-                pausebutton.normal.background = GameObject.Find("Playbutton").GetComponent<SpriteRenderer>().sprite.texture;
+                pausebutton.normal.background = GameObject.Find("Pausebutton").GetComponent<SpriteRenderer>().sprite.texture;
             }
             // Placed 148 px from the right edge and 528 px from the top, unscaled.
             if (GUI.Button(new Rect(Screen.width - 148, 528, 128, 128), "", pausebutton))
