@@ -40,34 +40,27 @@ public class CameraTests
     }
 
     [Fact]
-    public void ZoomCameraKeepsTheZoomDistanceAndRollsTowardOrigin()
+    public void ZoomCameraKeepsTheZoomDistanceAndRollsTowardOriginsHalfOfTheScreen()
     {
-        GameObject truck = Make("Truck", new Vector3(2, 0, 0));
-        GameObject view = Make("Camera", new Vector3(0, 0, -10));
-        view.AddComponent<Camera>();
-        ZoomCamera zoom = view.AddComponent<ZoomCamera>();
-        zoom.origin = truck.transform;
-        zoom.zoom = 6;
+        Transform Zoomed(float truckX, bool smoothZoomIn)
+        {
+            GameObject truck = Make("Truck", new Vector3(truckX, 0, 0));
+            GameObject view = Make("Camera", new Vector3(0, 0, -10));
+            view.AddComponent<Camera>();
+            ZoomCamera zoom = view.AddComponent<ZoomCamera>();
+            zoom.origin = truck.transform;
+            zoom.zoom = 6;
+            zoom.smoothZoomIn = smoothZoomIn;
+            zoom.seekTime = 0.5f;
+            return view.transform;
+        }
+        Transform right = Zoomed(2, false), left = Zoomed(-2, true);
         Engine.Frame(0.02f);
-        Assert.Equal(6, (truck.transform.position - view.transform.position).magnitude, 4);
-        // Right of the centre and level: a quarter turn from straight up, clockwise.
-        Assert.Equal(270, view.transform.eulerAngles.z, 3);
-    }
-
-    [Fact]
-    public void ZoomCameraEasedZoomHoldsTheDistanceAndRollsTheOtherWayOnTheLeft()
-    {
-        GameObject truck = Make("Truck", new Vector3(-2, 0, 0));
-        GameObject view = Make("Camera", new Vector3(0, 0, -10));
-        view.AddComponent<Camera>();
-        ZoomCamera zoom = view.AddComponent<ZoomCamera>();
-        zoom.origin = truck.transform;
-        zoom.zoom = 6;
-        zoom.smoothZoomIn = true;
-        zoom.seekTime = 0.5f;
-        Engine.Frame(0.02f);
-        Assert.Equal(6, (truck.transform.position - view.transform.position).magnitude, 4);
-        Assert.Equal(90, view.transform.eulerAngles.z, 3);
+        Assert.Equal(6, (new Vector3(2, 0, 0) - right.position).magnitude, 4);
+        Assert.Equal(6, (new Vector3(-2, 0, 0) - left.position).magnitude, 4);
+        // Level with the centre: a quarter turn from straight up, clockwise on the right half.
+        Assert.Equal(270, right.eulerAngles.z, 3);
+        Assert.Equal(90, left.eulerAngles.z, 3);
     }
 
     [Fact]
