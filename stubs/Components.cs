@@ -99,10 +99,9 @@ namespace UnityEngine
     }
 
     // Forces and torques act for one physics step on velocity and angular velocity, with a unit
-    // inertia; nothing integrates them into motion.
+    // mass and inertia; nothing integrates them into motion.
     public class Rigidbody : Component
     {
-        public float mass = 1;
         public Vector3 velocity, angularVelocity;
         public RigidbodyConstraints constraints;
 
@@ -110,7 +109,7 @@ namespace UnityEngine
 
         public void AddForceAtPosition(Vector3 force, Vector3 position)
         {
-            velocity += force / mass * Time.fixedDeltaTime;
+            velocity += force * Time.fixedDeltaTime;
             AddTorque(Vector3.Cross(position - transform.position, force));
         }
 
@@ -159,12 +158,12 @@ namespace UnityEngine
     {
     }
 
+    // Blank: the textures are placeholders with names.
     public class Texture2D
     {
         public string name;
-        public readonly int width, height;
 
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class Sprite
