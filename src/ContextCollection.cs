@@ -19,19 +19,12 @@ public class ContextCollection : MonoBehaviour
     
     public virtual void Enter(string name)
     {
-        // A context that nothing registered does nothing.
-        if (contexts.ContainsKey(name))
-        {
-            contexts[name][0]();
-        }
+        contexts[name][0]();
     }
     
     public virtual void Leave(string name)
     {
-        if (contexts.ContainsKey(name))
-        {
-            contexts[name][1]();
-        }
+        contexts[name][1]();
     }
     
     public virtual void Main()
