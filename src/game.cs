@@ -171,11 +171,21 @@ public class game : MonoBehaviour
                                         showads = true;
                                         showAds();
                                     }
-                                    // These button results are not read; the buttons are only
-                                    // drawn.
-                                    GUI.Button(new Rect(1030, 300, 128, 128), "", homebutton);
-                                    GUI.Button(new Rect(1030, 400, 128, 128), "", moregamesbutton);
-                                    GUI.Button(new Rect(1030, 500, 128, 128), "", playagainbutton);
+                                    // Home and More Games as in the pause menu; Play Again
+                                    // reloads the level.
+                                    if (GUI.Button(new Rect(1030, 300, 128, 128), "", homebutton))
+                                    {
+                                        Time.timeScale = 1;
+                                        Application.LoadLevel("homepage");
+                                    }
+                                    if (GUI.Button(new Rect(1030, 400, 128, 128), "", moregamesbutton))
+                                    {
+                                        Application.OpenURL("https://play.google.com/store/apps/developer?id=ExampleStudio");
+                                    }
+                                    if (GUI.Button(new Rect(1030, 500, 128, 128), "", playagainbutton))
+                                    {
+                                        LoadNewLevel();
+                                    }
                                     nextLevel = false;
                                 }
                             }
@@ -208,6 +218,7 @@ public class game : MonoBehaviour
         {
             if (GUI.Button(new Rect(1030, 300, 128, 128), "Home"))
             {
+                Time.timeScale = 1;
                 Application.LoadLevel("homepage");
             }
             if (GUI.Button(new Rect(1030, 400, 128, 128), "More\nGames"))

@@ -78,6 +78,7 @@ public class GameTests
         Assert.True(Drawn("Time\n2 : 59") && Drawn("Home") && Drawn("More\nGames") && Drawn("Play\nAgain"));
         Click(1031, 301);
         Assert.Equal("homepage", Application.levelAsked);
+        Assert.Equal(1, Time.timeScale);
         Click(1031, 450);
         Assert.StartsWith("https://play.google.com/store/apps/developer", Application.urlOpened);
 
@@ -107,6 +108,17 @@ public class GameTests
         Assert.Equal(0, Time.timeScale);
         Assert.True(round.showads);
         Assert.Equal(3, GUI.drawn.Count(drawn => drawn.rect.x == 1030));
+
+        // The finish menu: Home and More Games as in the pause menu, Play Again reloads the level.
+        Click(1031, 301);
+        Assert.Equal("homepage", Application.levelAsked);
+        Assert.Equal(1, Time.timeScale);
+        Click(1031, 450);
+        Assert.StartsWith("https://play.google.com/store/apps/developer", Application.urlOpened);
+        Application.loadedLevel = 2;
+        Click(1031, 560);
+        Assert.Equal(2, Application.levelAsked);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
