@@ -44,12 +44,12 @@ public class PlayerRelativeControl : MonoBehaviour
             {
                 relativeVelocity += moveJoystick.position.y * backwardSpeed * cameraPivot.forward;
             }
-            // In the air, horizontal speed is scaled by inAirMultiplier and vertical starts from
-            // the transform's up.y. On the ground, vertical is zeroed.
+            // In the air, horizontal speed is scaled by inAirMultiplier and vertical carries on
+            // from the character's last move. On the ground, vertical is zeroed.
             if (character.isGrounded == false)
             {
                 relativeVelocity *= inAirMultiplier;
-                relativeVelocity.y = character.transform.up.y;
+                relativeVelocity.y = character.velocity.y;
             }
             else
             {
@@ -67,8 +67,7 @@ public class PlayerRelativeControl : MonoBehaviour
             }
             else
             {
-                // relativeVelocity is local, so this adds one frame's gravity and nothing carries
-                // over to the next frame.
+                // One frame's gravity on the vertical speed carried from the last move.
                 relativeVelocity.y += Physics.gravity.y * Time.deltaTime;
             }
             character.Move(relativeVelocity * Time.deltaTime);

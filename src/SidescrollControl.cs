@@ -52,9 +52,9 @@ public class SidescrollControl : MonoBehaviour
             }
             else
             {
-                // In the air, vertical speed is up.y plus a tenth of the current vertical
-                // velocity, and horizontal speed is scaled by inAirMultiplier.
-                velocity.y = thisTransform.up.y + character.velocity.y / 10;
+                // In the air, vertical speed is the current vertical velocity plus one frame's
+                // gravity, and horizontal speed is scaled by inAirMultiplier.
+                velocity.y = character.velocity.y + Physics.gravity.y * Time.deltaTime;
                 velocity.x *= inAirMultiplier;
             }
             // canJump fires one jump per press and rearms only when the pad returns to y <= 0. It

@@ -67,7 +67,8 @@ public class ControlTests
         moveStick.position = new Vector2(0, 1);
         rotateStick.tapCount = 2;
         Engine.Frame(0.1f);
-        AssertNear(new Vector3(0.1f, 0.8f + (1 - 0.981f) * 0.1f, 5), control.transform.position);
+        // In the air the vertical speed carries on from the last move, here 0, and falls.
+        AssertNear(new Vector3(0.1f, 0.8f - 0.981f * 0.1f, 5), control.transform.position);
     }
 
     [Fact]
@@ -99,11 +100,11 @@ public class ControlTests
         Engine.Frame(0.5f);
         AssertNear(new Vector3(0, 5, 0), hero.transform.position);
 
-        // In the air: half the run, and up.y plus a tenth of the last vertical speed.
+        // In the air: half the run, and the last vertical speed, here 0, less a step of gravity.
         character.isGrounded = false;
         rotateStick.position = new Vector2(0, 0);
         Engine.Frame(0.5f);
-        AssertNear(new Vector3(-0.5f, 5.5f, 0), hero.transform.position);
+        AssertNear(new Vector3(-0.5f, 5 - 9.81f * 0.25f, 0), hero.transform.position);
     }
 
     [Fact]
