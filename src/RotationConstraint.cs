@@ -17,10 +17,12 @@ public class RotationConstraint : MonoBehaviour
     public virtual void Start()
     {
         thisTransform = transform;
-        minQuaternion = thisTransform.localRotation;
-        minQuaternion[(int)axis] = minQuaternion.eulerAngles[(int)axis];
-        maxQuaternion = thisTransform.localRotation;
-        maxQuaternion[(int)axis] = maxQuaternion.eulerAngles[(int)axis];
+        // The start rotation with the constrained axis turned to min, and to max.
+        Vector3 euler = thisTransform.localRotation.eulerAngles;
+        euler[(int)axis] = min;
+        minQuaternion = Quaternion.Euler(euler);
+        euler[(int)axis] = max;
+        maxQuaternion = Quaternion.Euler(euler);
         range = max - min;
     }
     

@@ -95,20 +95,17 @@ public class CameraTests
     }
 
     [Fact]
-    public void RotationConstraintSetsOnlyTheConstrainedAxis()
+    public void RotationConstraintKeepsTheConstrainedAxisBetweenMinAndMax()
     {
         GameObject mirror = Make("Mirror", Vector3.zero);
-        mirror.transform.localRotation = Quaternion.Euler(10, 30, 20);
+        mirror.transform.localRotation = Quaternion.Euler(10, 90, 20);
         RotationConstraint constraint = mirror.AddComponent<RotationConstraint>();
         constraint.axis = ConstraintAxis.Y;
         constraint.min = -45;
         constraint.max = 45;
         Engine.Frame(0.02f);
-        // Start builds both ends alike, the y part taking the y angle in degrees.
-        Quaternion end = Quaternion.Euler(10, 30, 20);
-        end[1] = end.eulerAngles[1];
         Vector3 angles = mirror.transform.localEulerAngles;
-        Assert.Equal(Quaternion.Lerp(end, end, 0).eulerAngles.y, angles.y, 3);
+        Assert.True(angles.y <= 45.001f || angles.y >= 314.999f, $"y is {angles.y}");
         Assert.Equal(10, angles.x, 3);
         Assert.Equal(20, angles.z, 3);
     }
