@@ -31,7 +31,7 @@ public class RollABall : MonoBehaviour
             direction.y = 0;
             rot = (int)(360 - Vector3.Angle(direction, Vector3.forward));
             // The push is applied one unit below the centre, alongside a torque about the heading.
-            GetComponent<Rigidbody>().AddForceAtPosition(direction * speed * Time.fixedDeltaTime, transform.position - Vector3.up);
+            GetComponent<Rigidbody>().AddForceAtPosition(direction * speed * Time.deltaTime, transform.position - Vector3.up);
             GetComponent<Rigidbody>().AddTorque(direction * speed);
             transform.Rotate(0, rot, 0);
         }

@@ -9,6 +9,7 @@ public class SmoothFollow2D : MonoBehaviour
     public Transform target;
     public float smoothTime;
     private Transform thisTransform;
+    private Vector3 velocity;
     
     public virtual void Start()
     {
@@ -20,12 +21,10 @@ public class SmoothFollow2D : MonoBehaviour
         {
             Vector3 thisTransformPosition = default(Vector3);
             Vector3 targetTransformPosition = default(Vector3);
-            Vector3 velocity = default(Vector3);
             thisTransformPosition = thisTransform.position;
             targetTransformPosition = target.position;
-            // velocity is reset every frame, so SmoothDamp carries no speed between frames. Only x
-            // and y follow the target; z stays.
-            velocity = new Vector3(0, 0, 0);
+            // velocity keeps SmoothDamp's speed from frame to frame. Only x and y follow the
+            // target; z stays.
             thisTransformPosition.x = Mathf.SmoothDamp(thisTransformPosition.x, targetTransformPosition.x, ref velocity.x, smoothTime);
             thisTransformPosition.y = Mathf.SmoothDamp(thisTransformPosition.y, targetTransformPosition.y, ref velocity.y, smoothTime);
             thisTransform.position = thisTransformPosition;
