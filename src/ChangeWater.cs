@@ -11,28 +11,26 @@ public class ChangeWater : MonoBehaviour
     
     public virtual void Update()
     {
+        GameObject tempWater = default(GameObject);
+        // The water animation stops once both car and trailer are parked.
+        if (GameObject.Find("Screendetails").GetComponent<game>().carParked == true)
         {
-            GameObject tempWater = default(GameObject);
-            // The water animation stops once both car and trailer are parked.
-            if (GameObject.Find("Screendetails").GetComponent<game>().carParked == true)
+            if (GameObject.Find("Screendetails").GetComponent<game>().trailerParked == true)
             {
-                if (GameObject.Find("Screendetails").GetComponent<game>().trailerParked == true)
-                {
-                    return;
-                }
+                return;
             }
-            // Each frame this hides the current water and shows the next, wrapping to 0, so
-            // exactly one stays active. waters must not be empty.
-            tempWater = waters[currentIndex];
-            tempWater.SetActive(false);
-            currentIndex += 1;
-            if (currentIndex >= waters.Length)
-            {
-                currentIndex = 0;
-            }
-            tempWater = waters[currentIndex];
-            tempWater.SetActive(true);
         }
+        // Each frame this hides the current water and shows the next, wrapping to 0, so
+        // exactly one stays active. waters must not be empty.
+        tempWater = waters[currentIndex];
+        tempWater.SetActive(false);
+        currentIndex += 1;
+        if (currentIndex >= waters.Length)
+        {
+            currentIndex = 0;
+        }
+        tempWater = waters[currentIndex];
+        tempWater.SetActive(true);
     }
     
     public virtual void Main()

@@ -22,52 +22,48 @@ public class FloatingEffect : MonoBehaviour
     
     public virtual void Start()
     {
+        // With no ContextCollection attached, floating is always on. Otherwise the
+        // "autofloating" context's two callbacks switch it off and back on.
+        ContextCollection contextCollection = transform.GetComponent<ContextCollection>();
+        if (contextCollection == null)
         {
-            // With no ContextCollection attached, floating is always on. Otherwise the
-            // "autofloating" context's two callbacks switch it off and back on.
-            ContextCollection contextCollection = transform.GetComponent<ContextCollection>();
-            if (contextCollection == null)
-            {
-                allowfloating = true;
-            }
-            else
-            {
-                transform.GetComponent<ContextCollection>().Context("autofloating", delegate()
-                                                                                    {
-                                                                                        allowfloating = false;
-                                                                                        return;
-                                                                                    }, delegate()
-                                                                                       {
-                                                                                           allowfloating = true;
-                                                                                           return;
-                                                                                       });
-            }
+            allowfloating = true;
+        }
+        else
+        {
+            transform.GetComponent<ContextCollection>().Context("autofloating", delegate()
+                                                                                {
+                                                                                    allowfloating = false;
+                                                                                    return;
+                                                                                }, delegate()
+                                                                                   {
+                                                                                       allowfloating = true;
+                                                                                       return;
+                                                                                   });
         }
     }
     
     public virtual void Update()
     {
+        float randomPercent = default(float);
+        if (!(allowfloating))
         {
-            float randomPercent = default(float);
-            if (!(allowfloating))
-            {
-                return;
-            }
-            // The int overload of Random.Range returns 0 to 99. Only 96 to 99, four values in a
-            // hundred, raise the object; every other frame lowers it by height.
-            randomPercent = UnityEngine.Random.Range(0, 100);
-            if (randomPercent > 95)
-            {
-                UnityEngine.Vector3 position = transform.position;
-                position.y += height;
-                transform.position = position;
-            }
-            else
-            {
-                UnityEngine.Vector3 position = transform.position;
-                position.y -= height;
-                transform.position = position;
-            }
+            return;
+        }
+        // The int overload of Random.Range returns 0 to 99. Only 96 to 99, four values in a
+        // hundred, raise the object; every other frame lowers it by height.
+        randomPercent = UnityEngine.Random.Range(0, 100);
+        if (randomPercent > 95)
+        {
+            UnityEngine.Vector3 position = transform.position;
+            position.y += height;
+            transform.position = position;
+        }
+        else
+        {
+            UnityEngine.Vector3 position = transform.position;
+            position.y -= height;
+            transform.position = position;
         }
     }
     

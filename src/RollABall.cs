@@ -18,23 +18,21 @@ public class RollABall : MonoBehaviour
     
     public virtual void Update()
     {
-        {
-            Vector3 direction;
-            Quaternion rotation;
-            int rot;
-            rotation = GetComponent<Rigidbody>().transform.rotation;
-            // Only the y and w parts are kept, so direction is the heading flattened onto the
-            // ground.
-            rotation.z = 0;
-            rotation.x = 0;
-            direction = rotation * Vector3.forward;
-            direction.y = 0;
-            rot = (int)(360 - Vector3.Angle(direction, Vector3.forward));
-            // The push is applied one unit below the centre, alongside a torque about the heading.
-            GetComponent<Rigidbody>().AddForceAtPosition(direction * speed * Time.deltaTime, transform.position - Vector3.up);
-            GetComponent<Rigidbody>().AddTorque(direction * speed);
-            transform.Rotate(0, rot, 0);
-        }
+        Vector3 direction;
+        Quaternion rotation;
+        int rot;
+        rotation = GetComponent<Rigidbody>().transform.rotation;
+        // Only the y and w parts are kept, so direction is the heading flattened onto the
+        // ground.
+        rotation.z = 0;
+        rotation.x = 0;
+        direction = rotation * Vector3.forward;
+        direction.y = 0;
+        rot = (int)(360 - Vector3.Angle(direction, Vector3.forward));
+        // The push is applied one unit below the centre, alongside a torque about the heading.
+        GetComponent<Rigidbody>().AddForceAtPosition(direction * speed * Time.deltaTime, transform.position - Vector3.up);
+        GetComponent<Rigidbody>().AddTorque(direction * speed);
+        transform.Rotate(0, rot, 0);
     }
     
     public virtual void LateUpdate()

@@ -18,17 +18,15 @@ public class SmoothFollow2D : MonoBehaviour
     
     public virtual void Update()
     {
-        {
-            Vector3 thisTransformPosition = default(Vector3);
-            Vector3 targetTransformPosition = default(Vector3);
-            thisTransformPosition = thisTransform.position;
-            targetTransformPosition = target.position;
-            // velocity keeps SmoothDamp's speed from frame to frame. Only x and y follow the
-            // target; z stays.
-            thisTransformPosition.x = Mathf.SmoothDamp(thisTransformPosition.x, targetTransformPosition.x, ref velocity.x, smoothTime);
-            thisTransformPosition.y = Mathf.SmoothDamp(thisTransformPosition.y, targetTransformPosition.y, ref velocity.y, smoothTime);
-            thisTransform.position = thisTransformPosition;
-        }
+        Vector3 thisTransformPosition = default(Vector3);
+        Vector3 targetTransformPosition = default(Vector3);
+        thisTransformPosition = thisTransform.position;
+        targetTransformPosition = target.position;
+        // velocity keeps SmoothDamp's speed from frame to frame. Only x and y follow the
+        // target; z stays.
+        thisTransformPosition.x = Mathf.SmoothDamp(thisTransformPosition.x, targetTransformPosition.x, ref velocity.x, smoothTime);
+        thisTransformPosition.y = Mathf.SmoothDamp(thisTransformPosition.y, targetTransformPosition.y, ref velocity.y, smoothTime);
+        thisTransform.position = thisTransformPosition;
     }
     
     public virtual void Main()

@@ -12,23 +12,21 @@ public class WaterMovement : MonoBehaviour
     
     public virtual void Update()
     {
+        float k = default(float);
+        float l = default(float);
+        if (GameObject.Find("Screendetails").GetComponent<game>().carParked == true)
         {
-            float k = default(float);
-            float l = default(float);
-            if (GameObject.Find("Screendetails").GetComponent<game>().carParked == true)
+            if (GameObject.Find("Screendetails").GetComponent<game>().trailerParked == true)
             {
-                if (GameObject.Find("Screendetails").GetComponent<game>().trailerParked == true)
-                {
-                    return;
-                }
+                return;
             }
-            // The int overloads give k from 1 to 49 and l from 10 to 29, drawn fresh every frame,
-            // so the wave offset jitters.
-            k = UnityEngine.Random.Range(1, 50);
-            l = UnityEngine.Random.Range(10, 30);
-            alpha = transform.position.z / waveScale;
-            GetComponent<Renderer>().material.SetFloat("_WaveOffset", Mathf.Cos(alpha + Mathf.PI / 2) * l - Time.time * k * 40);
         }
+        // The int overloads give k from 1 to 49 and l from 10 to 29, drawn fresh every frame,
+        // so the wave offset jitters.
+        k = UnityEngine.Random.Range(1, 50);
+        l = UnityEngine.Random.Range(10, 30);
+        alpha = transform.position.z / waveScale;
+        GetComponent<Renderer>().material.SetFloat("_WaveOffset", Mathf.Cos(alpha + Mathf.PI / 2) * l - Time.time * k * 40);
     }
     
     public virtual void Main()

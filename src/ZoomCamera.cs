@@ -27,42 +27,40 @@ public class ZoomCamera : MonoBehaviour
     
     public virtual void Update()
     {
+        Vector2 ViewportPosition = default(Vector2);
+        Vector3 centered = default(Vector3);
+        Vector3 offset = default(Vector3);
+        float rotation = default(float);
+        Vector3 angles = default(Vector3);
+        // Without smoothZoomIn the zoom snaps to the target. targetZoom is only set in Start,
+        // and zoomMin and zoomMax are not read here.
+        if (smoothZoomIn == true)
         {
-            Vector2 ViewportPosition = default(Vector2);
-            Vector3 centered = default(Vector3);
-            Vector3 offset = default(Vector3);
-            float rotation = default(float);
-            Vector3 angles = default(Vector3);
-            // Without smoothZoomIn the zoom snaps to the target. targetZoom is only set in Start,
-            // and zoomMin and zoomMax are not read here.
-            if (smoothZoomIn == true)
-            {
-                currentZoom = Mathf.SmoothDamp(currentZoom, targetZoom, ref zoomVelocity, seekTime);
-            }
-            else
-            {
-                currentZoom = targetZoom;
-            }
-            // origin's place in this camera's viewport.
-            ViewportPosition = GetComponent<Camera>().WorldToViewportPoint(origin.position);
-            centered = origin.position - thisTransform.position;
-            // Together these keep the distance to origin at currentZoom: from 10 away with zoom 6,
-            // offset is -0.4 * centered, so the camera moves 4 units closer.
-            offset = centered.normalized * currentZoom;
-            Debug.DrawRay(thisTransform.position, centered, Color.red);
-            Debug.DrawRay(thisTransform.position, offset, Color.yellow);
-            offset -= centered;
-            Debug.DrawRay(thisTransform.position, offset, Color.green);
-            UnityEngine.Vector3 position = thisTransform.position;
-            position -= offset;
-            thisTransform.position = position;
-            // The roll is the angle between origin's viewport offset and straight up, with its
-            // sign set by which half of the screen origin is on.
-            rotation = Vector2.Angle(ViewportPosition - new Vector2(0.5f, 0.5f), new Vector2(0, 0.49f));
-            angles = thisTransform.transform.eulerAngles;
-            angles.z = ((ViewportPosition.x < 0.5f)) ? (rotation) : (-rotation);
-            thisTransform.transform.eulerAngles = angles;
+            currentZoom = Mathf.SmoothDamp(currentZoom, targetZoom, ref zoomVelocity, seekTime);
         }
+        else
+        {
+            currentZoom = targetZoom;
+        }
+        // origin's place in this camera's viewport.
+        ViewportPosition = GetComponent<Camera>().WorldToViewportPoint(origin.position);
+        centered = origin.position - thisTransform.position;
+        // Together these keep the distance to origin at currentZoom: from 10 away with zoom 6,
+        // offset is -0.4 * centered, so the camera moves 4 units closer.
+        offset = centered.normalized * currentZoom;
+        Debug.DrawRay(thisTransform.position, centered, Color.red);
+        Debug.DrawRay(thisTransform.position, offset, Color.yellow);
+        offset -= centered;
+        Debug.DrawRay(thisTransform.position, offset, Color.green);
+        UnityEngine.Vector3 position = thisTransform.position;
+        position -= offset;
+        thisTransform.position = position;
+        // The roll is the angle between origin's viewport offset and straight up, with its
+        // sign set by which half of the screen origin is on.
+        rotation = Vector2.Angle(ViewportPosition - new Vector2(0.5f, 0.5f), new Vector2(0, 0.49f));
+        angles = thisTransform.transform.eulerAngles;
+        angles.z = ((ViewportPosition.x < 0.5f)) ? (rotation) : (-rotation);
+        thisTransform.transform.eulerAngles = angles;
     }
     
     public virtual void Main()

@@ -84,16 +84,14 @@ public class game : MonoBehaviour
         trailerObject = GameObject.FindGameObjectWithTag("Item");
         if (trailerObject != null)
         {
+            // The scene needs objects named TriggerCargoBounds and Item. Cargo counts as lost
+            // when Item's pivot, not its whole collider, leaves the trigger's world bounds.
+            BoxCollider theTrigger = GameObject.Find("TriggerCargoBounds").GetComponent<BoxCollider>();
+            BoxCollider theTrailer = GameObject.Find("Item").GetComponent<BoxCollider>();
+            if (!(theTrigger.bounds.Contains(theTrailer.transform.position)))
             {
-                // The scene needs objects named TriggerCargoBounds and Item. Cargo counts as lost
-                // when Item's pivot, not its whole collider, leaves the trigger's world bounds.
-                BoxCollider theTrigger = GameObject.Find("TriggerCargoBounds").GetComponent<BoxCollider>();
-                BoxCollider theTrailer = GameObject.Find("Item").GetComponent<BoxCollider>();
-                if (!(theTrigger.bounds.Contains(theTrailer.transform.position)))
-                {
-                    cargoLost = true;
-                    Crashed();
-                }
+                cargoLost = true;
+                Crashed();
             }
         }
         carObject = GameObject.FindGameObjectWithTag("Player");
@@ -151,15 +149,13 @@ public class game : MonoBehaviour
                         {
                             if (trailerParked == true)
                             {
+                                // Reached only when time remains, connected is false, nothing
+                                // crashed, and both car and trailer are parked.
+                                GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
+                                GameObject.Find("SpawnedObject").transform.localPosition = new Vector3(-3f, 0.5f, 1f);
+                                if (GameObject.FindGameObjectWithTag("Vehicle") != null)
                                 {
-                                    // Reached only when time remains, connected is false, nothing
-                                    // crashed, and both car and trailer are parked.
-                                    GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
-                                    GameObject.Find("SpawnedObject").transform.localPosition = new Vector3(-3f, 0.5f, 1f);
-                                    if (GameObject.FindGameObjectWithTag("Vehicle") != null)
-                                    {
-                                        GameObject.FindGameObjectWithTag("Vehicle").transform.localPosition = new Vector3(-7.4f, 0.8f, 0.1f);
-                                    }
+                                    GameObject.FindGameObjectWithTag("Vehicle").transform.localPosition = new Vector3(-7.4f, 0.8f, 0.1f);
                                 }
                                 if (ispaused == false)
                                 {
