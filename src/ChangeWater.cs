@@ -11,7 +11,7 @@ public class ChangeWater : MonoBehaviour
     
     public virtual void Update()
     {
-        GameObject tempWater = default(GameObject);
+        GameObject tempWater;
         // The water animation stops once both car and trailer are parked.
         if (GameObject.Find("Screendetails").GetComponent<game>().carParked == true)
         {

@@ -45,7 +45,7 @@ public class FloatingEffect : MonoBehaviour
     
     public virtual void Update()
     {
-        float randomPercent = default(float);
+        float randomPercent;
         if (!(allowfloating))
         {
             return;

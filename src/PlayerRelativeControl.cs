@@ -30,8 +30,8 @@ public class PlayerRelativeControl : MonoBehaviour
     
     public virtual void Update()
     {
-        Vector3 relative = default(Vector3);
-        Vector3 relativeVelocity = default(Vector3);
+        Vector3 relative;
+        Vector3 relativeVelocity;
         // Movement is relative to cameraPivot: joystick x strafes along its right, y moves
         // along its forward with separate forward and backward speeds.
         relativeVelocity = moveJoystick.position.x * sidestepSpeed * cameraPivot.right;

@@ -28,9 +28,9 @@ public class RotationConstraint : MonoBehaviour
     
     public virtual void LateUpdate()
     {
-        Quaternion quaternion = default(Quaternion);
-        float clampedValue = default(float);
-        Vector3 euler = default(Vector3);
+        Quaternion quaternion;
+        float clampedValue;
+        Vector3 euler;
         quaternion = thisTransform.localRotation;
         // The angle relative to min is wrapped to 0..360, shifted by -180, divided by range,
         // clamped to -1..1, then mapped to 0..1. max must differ from min, or range is zero.

@@ -30,7 +30,7 @@ public class SidescrollControl : MonoBehaviour
     
     public virtual void Update()
     {
-        Vector3 velocity = default(Vector3);
+        Vector3 velocity;
         // Non-negative x faces right at scale 1. Negative x mirrors the character and reverses
         // the emitter velocity. The parent needs a ParticleEmitter child.
         if (moveTouchPad.position.x >= 0)

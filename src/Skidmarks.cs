@@ -89,9 +89,9 @@ public class Skidmarks : MonoBehaviour
         // Colors are rebuilt only on frames where updated is set, and it is cleared afterwards.
         if (updated)
         {
-            float colorRatio = default(float);
-            int triCount = default(int);
-            int i = default(int);
+            float colorRatio;
+            int triCount;
+            int i;
             var colors = new Color[2 * maxMarks * 2];
             triCount = numMarks - 1;
             if (triCount < 0)

@@ -18,8 +18,8 @@ public class SmoothFollow2D : MonoBehaviour
     
     public virtual void Update()
     {
-        Vector3 thisTransformPosition = default(Vector3);
-        Vector3 targetTransformPosition = default(Vector3);
+        Vector3 thisTransformPosition;
+        Vector3 targetTransformPosition;
         thisTransformPosition = thisTransform.position;
         targetTransformPosition = target.position;
         // velocity keeps SmoothDamp's speed from frame to frame. Only x and y follow the

@@ -12,8 +12,8 @@ public class WaterMovement : MonoBehaviour
     
     public virtual void Update()
     {
-        float k = default(float);
-        float l = default(float);
+        float k;
+        float l;
         if (GameObject.Find("Screendetails").GetComponent<game>().carParked == true)
         {
             if (GameObject.Find("Screendetails").GetComponent<game>().trailerParked == true)

@@ -19,8 +19,8 @@ public class Wheelie : MonoBehaviour
     
     public virtual void FixedUpdate()
     {
-        float intensity = default(float);
-        float orgForwardExt = default(float);
+        float intensity;
+        float orgForwardExt;
         // Below startSlipValue, extremumSlip is raised to startSlipValue, the ratio is read,
         // then the old value is restored. An extremumValue of 0 makes the ratio infinite or
         // NaN.

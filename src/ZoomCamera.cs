@@ -27,11 +27,11 @@ public class ZoomCamera : MonoBehaviour
     
     public virtual void Update()
     {
-        Vector2 ViewportPosition = default(Vector2);
-        Vector3 centered = default(Vector3);
-        Vector3 offset = default(Vector3);
-        float rotation = default(float);
-        Vector3 angles = default(Vector3);
+        Vector2 ViewportPosition;
+        Vector3 centered;
+        Vector3 offset;
+        float rotation;
+        Vector3 angles;
         // Without smoothZoomIn the zoom snaps to the target. targetZoom is only set in Start,
         // and zoomMin and zoomMax are not read here.
         if (smoothZoomIn == true)
