@@ -11,7 +11,6 @@ public class ChangeWater : MonoBehaviour
     
     public virtual void Update()
     {
-        GameObject tempWater;
         // The water animation stops once both car and trailer are parked.
         if (GameObject.Find("Screendetails").GetComponent<game>().carParked == true)
         {
@@ -22,15 +21,13 @@ public class ChangeWater : MonoBehaviour
         }
         // Each frame this hides the current water and shows the next, wrapping to 0, so
         // exactly one stays active. waters must not be empty.
-        tempWater = waters[currentIndex];
-        tempWater.SetActive(false);
+        waters[currentIndex].SetActive(false);
         currentIndex += 1;
         if (currentIndex >= waters.Length)
         {
             currentIndex = 0;
         }
-        tempWater = waters[currentIndex];
-        tempWater.SetActive(true);
+        waters[currentIndex].SetActive(true);
     }
     
     public virtual void Main()

@@ -16,10 +16,6 @@ public class FloatingEffect : MonoBehaviour
     public float height;
     private float randomInterval;
     
-    public FloatingEffect()
-    {
-    }
-    
     public virtual void Start()
     {
         // With no ContextCollection attached, floating is always on. Otherwise the
@@ -31,15 +27,13 @@ public class FloatingEffect : MonoBehaviour
         }
         else
         {
-            transform.GetComponent<ContextCollection>().Context("autofloating", delegate()
-                                                                                {
-                                                                                    allowfloating = false;
-                                                                                    return;
-                                                                                }, delegate()
-                                                                                   {
-                                                                                       allowfloating = true;
-                                                                                       return;
-                                                                                   });
+            contextCollection.Context("autofloating", delegate()
+            {
+                allowfloating = false;
+            }, delegate()
+            {
+                allowfloating = true;
+            });
         }
     }
     
@@ -55,13 +49,13 @@ public class FloatingEffect : MonoBehaviour
         randomPercent = UnityEngine.Random.Range(0, 100);
         if (randomPercent > 95)
         {
-            UnityEngine.Vector3 position = transform.position;
+            Vector3 position = transform.position;
             position.y += height;
             transform.position = position;
         }
         else
         {
-            UnityEngine.Vector3 position = transform.position;
+            Vector3 position = transform.position;
             position.y -= height;
             transform.position = position;
         }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityScript;
 using System;
-using System.Collections.Generic;
 using UnityScript.Lang;
 
 /// <summary>
@@ -35,14 +34,13 @@ public class Skidmarks : MonoBehaviour
         indexShift = maxMarks - 1;
         numMarks = 1;
         
-        var skidmarks = new List<markSection>();
+        skidmarks = new markSection[maxMarks];
         for (int i = 0; i < maxMarks; i++)
         {
             markSection m = new markSection();
-            skidmarks.Add(m);
+            skidmarks[i] = m;
             m.intensity = 0;
         }
-        this.skidmarks = skidmarks.ToArray();
         
         // Start runs after Awake. These zeroed arrays match Awake's length of 4 * maxMarks, so the
         // triangle indices set there stay in range.
@@ -104,10 +102,11 @@ public class Skidmarks : MonoBehaviour
                 // Alpha fades linearly over one second from the stored time: 0.25 s later gives
                 // 0.75, and after 1 s it is clamped to 0.
                 colorRatio = 1 - (Time.realtimeSinceStartup - skidmarks[(i + indexShift) % maxMarks].intensity);
-                if (colorRatio < 0) { colorRatio = 0; } var a = colors[4*i+0];a.a = colorRatio;colors[4*i+0] = a;
-                if (colorRatio < 0) { colorRatio = 0; } a = colors[4*i+1];a.a = colorRatio;colors[4*i+1] = a;
-                if (colorRatio < 0) { colorRatio = 0; } a = colors[4*i+2];a.a = colorRatio;colors[4*i+2] = a;
-                if (colorRatio < 0) { colorRatio = 0; } a = colors[4*i+3];a.a = colorRatio;colors[4*i+3] = a;
+                if (colorRatio < 0) { colorRatio = 0; }
+                colors[4*i+0].a = colorRatio;
+                colors[4*i+1].a = colorRatio;
+                colors[4*i+2].a = colorRatio;
+                colors[4*i+3].a = colorRatio;
             }
             GetComponent<MeshFilter>().mesh.colors = colors;
             GetComponent<MeshFilter>().mesh.RecalculateBounds();

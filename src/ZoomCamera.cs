@@ -52,9 +52,7 @@ public class ZoomCamera : MonoBehaviour
         Debug.DrawRay(thisTransform.position, offset, Color.yellow);
         offset -= centered;
         Debug.DrawRay(thisTransform.position, offset, Color.green);
-        UnityEngine.Vector3 position = thisTransform.position;
-        position -= offset;
-        thisTransform.position = position;
+        thisTransform.position -= offset;
         // The roll is the angle between origin's viewport offset and straight up, with its
         // sign set by which half of the screen origin is on.
         rotation = Vector2.Angle(ViewportPosition - new Vector2(0.5f, 0.5f), new Vector2(0, 0.49f));
