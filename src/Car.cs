@@ -16,7 +16,7 @@ public class Car : MonoBehaviour
     private bool leftpressed;
     private bool rightpressed;
     private bool forwardpressed;
-    private bool backwarkpressed;
+    private bool backwardpressed;
     private int i;
     private int j;
     

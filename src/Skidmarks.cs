@@ -61,10 +61,10 @@ public class Skidmarks : MonoBehaviour
             var lineCounter = 0;
             while (lineCounter < 2)
             {
-                var alpha = (counter * 2 * 3 + lineCounter * 3);
-                allTriangles[alpha + 0] = counter + lineCounter + 0;
-                allTriangles[alpha + 1] = counter + lineCounter + 2;
-                allTriangles[alpha + 2] = counter + lineCounter + 1;
+                var triangleIndex = (counter * 2 * 3 + lineCounter * 3);
+                allTriangles[triangleIndex + 0] = counter + lineCounter + 0;
+                allTriangles[triangleIndex + 1] = counter + lineCounter + 2;
+                allTriangles[triangleIndex + 2] = counter + lineCounter + 1;
                 allUVs[counter + lineCounter + 0] = new Vector2(0, 0);
                 allUVs[counter + lineCounter + 1] = new Vector2(0, 1);
                 allUVs[counter + lineCounter + 2] = new Vector2(1, 0);

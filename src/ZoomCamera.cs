@@ -27,7 +27,7 @@ public class ZoomCamera : MonoBehaviour
     
     public virtual void Update()
     {
-        Vector2 ViewportPosition;
+        Vector2 viewportPosition;
         Vector3 centered;
         Vector3 offset;
         float rotation;
@@ -43,7 +43,7 @@ public class ZoomCamera : MonoBehaviour
             currentZoom = targetZoom;
         }
         // origin's place in this camera's viewport.
-        ViewportPosition = GetComponent<Camera>().WorldToViewportPoint(origin.position);
+        viewportPosition = GetComponent<Camera>().WorldToViewportPoint(origin.position);
         centered = origin.position - thisTransform.position;
         // Together these keep the distance to origin at currentZoom: from 10 away with zoom 6,
         // offset is -0.4 * centered, so the camera moves 4 units closer.
@@ -55,9 +55,9 @@ public class ZoomCamera : MonoBehaviour
         thisTransform.position -= offset;
         // The roll is the angle between origin's viewport offset and straight up, with its
         // sign set by which half of the screen origin is on.
-        rotation = Vector2.Angle(ViewportPosition - new Vector2(0.5f, 0.5f), new Vector2(0, 0.49f));
+        rotation = Vector2.Angle(viewportPosition - new Vector2(0.5f, 0.5f), new Vector2(0, 0.49f));
         angles = thisTransform.transform.eulerAngles;
-        angles.z = ((ViewportPosition.x < 0.5f)) ? (rotation) : (-rotation);
+        angles.z = ((viewportPosition.x < 0.5f)) ? (rotation) : (-rotation);
         thisTransform.transform.eulerAngles = angles;
     }
     
