@@ -40,7 +40,7 @@ public class FloatingEffect : MonoBehaviour
     public virtual void Update()
     {
         float randomPercent;
-        if (!(allowfloating))
+        if (!allowfloating)
         {
             return;
         }

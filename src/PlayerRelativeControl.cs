@@ -72,7 +72,7 @@ public class PlayerRelativeControl : MonoBehaviour
         character.Move(relativeVelocity * Time.deltaTime);
         // Unless the rotate stick is a touch pad, the character turns to face away from the
         // camera pivot on the horizontal plane.
-        if (!(rotateJoystick.touchPad))
+        if (!rotateJoystick.touchPad)
         {
             relative = character.transform.position - cameraPivot.position;
             relative.y = 0;

@@ -38,9 +38,9 @@ public class RotationConstraint : MonoBehaviour
         euler = Quaternion.Lerp(minQuaternion, maxQuaternion, clampedValue).eulerAngles;
         // Only the constrained axis takes the interpolated value; the other two keep the current
         // rotation.
-        euler.x = ((axis == ConstraintAxis.X)) ? euler.x : thisTransform.localRotation.eulerAngles.x;
-        euler.y = ((axis == ConstraintAxis.Y)) ? euler.y : thisTransform.localRotation.eulerAngles.y;
-        euler.z = ((axis == ConstraintAxis.Z)) ? euler.z : thisTransform.localRotation.eulerAngles.z;
+        euler.x = axis == ConstraintAxis.X ? euler.x : thisTransform.localRotation.eulerAngles.x;
+        euler.y = axis == ConstraintAxis.Y ? euler.y : thisTransform.localRotation.eulerAngles.y;
+        euler.z = axis == ConstraintAxis.Z ? euler.z : thisTransform.localRotation.eulerAngles.z;
         thisTransform.localRotation = Quaternion.Euler(euler);
     }
     

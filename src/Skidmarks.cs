@@ -61,7 +61,7 @@ public class Skidmarks : MonoBehaviour
             var lineCounter = 0;
             while (lineCounter < 2)
             {
-                var triangleIndex = (counter * 2 * 3 + lineCounter * 3);
+                var triangleIndex = counter * 2 * 3 + lineCounter * 3;
                 allTriangles[triangleIndex + 0] = counter + lineCounter + 0;
                 allTriangles[triangleIndex + 1] = counter + lineCounter + 2;
                 allTriangles[triangleIndex + 2] = counter + lineCounter + 1;

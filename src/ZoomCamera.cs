@@ -57,7 +57,7 @@ public class ZoomCamera : MonoBehaviour
         // sign set by which half of the screen origin is on.
         rotation = Vector2.Angle(viewportPosition - new Vector2(0.5f, 0.5f), new Vector2(0, 0.49f));
         angles = thisTransform.transform.eulerAngles;
-        angles.z = ((viewportPosition.x < 0.5f)) ? (rotation) : (-rotation);
+        angles.z = viewportPosition.x < 0.5f ? rotation : -rotation;
         thisTransform.transform.eulerAngles = angles;
     }
     

@@ -88,7 +88,7 @@ public class game : MonoBehaviour
             // when Item's pivot, not its whole collider, leaves the trigger's world bounds.
             BoxCollider theTrigger = GameObject.Find("TriggerCargoBounds").GetComponent<BoxCollider>();
             BoxCollider theTrailer = GameObject.Find("Item").GetComponent<BoxCollider>();
-            if (!(theTrigger.bounds.Contains(theTrailer.transform.position)))
+            if (!theTrigger.bounds.Contains(theTrailer.transform.position))
             {
                 cargoLost = true;
                 Crashed();
