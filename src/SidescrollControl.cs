@@ -36,7 +36,7 @@ public class SidescrollControl : MonoBehaviour
         if (moveTouchPad.position.x >= 0)
         {
             velocity = Vector3.right * moveTouchPad.position.x * forwardSpeed;
-            thisTransform.localScale = new Vector3(1, 1, 1);
+            thisTransform.localScale = Vector3.one;
             thisTransform.parent.GetComponentInChildren<ParticleEmitter>().localVelocity = new Vector3(-3, 0, 0);
         }
         else
