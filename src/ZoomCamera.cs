@@ -56,9 +56,9 @@ public class ZoomCamera : MonoBehaviour
         // The roll is the angle between origin's viewport offset and straight up, with its
         // sign set by which half of the screen origin is on.
         rotation = Vector2.Angle(viewportPosition - new Vector2(0.5f, 0.5f), new Vector2(0, 0.49f));
-        angles = thisTransform.transform.eulerAngles;
+        angles = thisTransform.eulerAngles;
         angles.z = viewportPosition.x < 0.5f ? rotation : -rotation;
-        thisTransform.transform.eulerAngles = angles;
+        thisTransform.eulerAngles = angles;
     }
     
     public virtual void Main()
